@@ -1,0 +1,558 @@
+#region Using Directives
+
+using System;
+using System.Linq;
+
+
+using Newtonsoft.Json;
+using NLog;
+
+using NAV.Common;
+using NAV.Online.Szamla.CLI.Clients;
+using NAV.Online.Szamla.CLI.Events;
+using NAV.Online.Szamla.Model.v3.API;
+using static Nav.Online.Szamla.v3;
+using v3 = Nav.Online.Szamla.v3;
+
+#endregion
+
+namespace NAV.Online.Szamla.CLI
+{
+   
+    public class Bejelentes
+    {
+        #region Private Fields
+
+        private static readonly Logger Logger = LogManager.GetLogger("nav-online");
+
+        private readonly IClient _client;
+
+        #endregion
+
+        #region Constructors
+
+
+        public Bejelentes(IClient client)
+        {
+            _client = client ?? throw new ArgumentNullException(nameof(client));
+        }
+
+
+        #endregion
+
+        #region Public Events - Delegates
+        public delegate void GetOutboundAnnulmentsDelegate(OutboundAnnulmentEventArgs e);
+        public event GetOutboundAnnulmentsDelegate GetOutboundAnnulments;
+        private void OnGetOutboundAnnulments(OutboundAnnulmentEventArgs e)
+        {
+            GetOutboundAnnulments?.Invoke(e);
+        }
+
+        public delegate void GetOutboundInvoicesDelegate(GetOutboundInvoicesEventArgs e);
+        public event GetOutboundInvoicesDelegate GetOutboundInvoices;
+        private void OnGetOutboundInvoices(GetOutboundInvoicesEventArgs e)
+        {
+            GetOutboundInvoices?.Invoke(e);
+        }
+        
+        public delegate void InvoiceIndexedDelegate(InvoiceIndexedEventArgs e);
+        public event InvoiceIndexedDelegate InvoiceIndexed;
+        private void OnInvoiceIndexed(InvoiceIndexedEventArgs e)
+        {
+            InvoiceIndexed?.Invoke(e);
+        }
+
+        public delegate void NavErrorDelegate(NavErrorEventArgs e);
+        public event NavErrorDelegate NavError;
+        private void OnNavError(NavErrorEventArgs e)
+        {
+            NavError?.Invoke(e);
+        }
+
+        public delegate void NavStatusUpdatedDelegate(NavStatusUpdatedEventArgs e);
+        public event NavStatusUpdatedDelegate NavStatusUpdated;
+        private void OnNavStatusUpdated(NavStatusUpdatedEventArgs e)
+        {
+            NavStatusUpdated?.Invoke(e);
+        }
+
+        public delegate void GetPendingInvoicesDelegate(PendingInvoicesEventArgs e);
+        public event GetPendingInvoicesDelegate GetPendingInvoices;
+        private void OnGetPendingInvoices(PendingInvoicesEventArgs e)
+        {
+            GetPendingInvoices?.Invoke(e);
+        }
+
+        public delegate void UpdatePendingInvoicesDelegate(PendingInvoicesEventArgs e);
+        public event UpdatePendingInvoicesDelegate UpdatePendingInvoices;
+        private void OnUpdatePendingInvoices(PendingInvoicesEventArgs e)
+        {
+            UpdatePendingInvoices?.Invoke(e);
+        }
+        #endregion
+
+        #region Private Methods
+        private void SetEvents()
+        {
+            GetOutboundInvoices += _client.GetOutboundInvoices;
+            InvoiceIndexed += _client.InvoiceIndexed;
+            NavStatusUpdated += _client.NavStatusUpdated;
+            NavError += _client.NavError;
+            GetPendingInvoices += _client.GetPendingInvoices;
+            UpdatePendingInvoices += _client.UpdatePendingInvoices;
+            GetOutboundAnnulments += _client.GetOutboundAnnulments;
+            Nav.Online.Szamla.v3.ProtocolError += _client.ProtocolError;
+        }
+
+        private void UnsetEvents()
+        {
+            GetOutboundInvoices -= _client.GetOutboundInvoices;
+            InvoiceIndexed -= _client.InvoiceIndexed;
+            NavStatusUpdated -= _client.NavStatusUpdated;
+            NavError -= _client.NavError;
+            GetPendingInvoices -= _client.GetPendingInvoices;
+            UpdatePendingInvoices -= _client.UpdatePendingInvoices;
+            GetOutboundAnnulments -= _client.GetOutboundAnnulments;
+            Nav.Online.Szamla.v3.ProtocolError -= _client.ProtocolError;
+        }
+        #endregion
+
+        #region Public Methods
+        /// <summary>
+        /// Adatszolgáltatás:
+        /// A kimenő számlák és technikai érvénytelenítések NAV Online Számla 3.0-ás protokollon keresztül történő elküldése és a folyamatban lévő tranzakciók státuszainak lekérdezése
+        /// </summary>
+        /// <remarks/>
+        public void SendAndReceive()
+        {
+            Logger.Info("NAV online számla adatok küldése/fogadása elindult.");
+            Logger.Debug("Várakozás a feladatok befejezésére...");
+            SetEvents();
+            ManageInvoices();
+            ManageAnnulment();
+            QueryTransactionStatus();
+            UnsetEvents();
+            Logger.Info("A feldolgozás befejeződött.");
+        }
+
+        public async System.Threading.Tasks.Task SendAndReceiveAsync()
+        {
+            Logger.Trace("[E] SendAndReceiveAsync()");
+            var t = System.Threading.Tasks.Task.Run(() => { SendAndReceive(); });
+            Logger.Trace("[X] SendAndReceiveAsync()");
+            await t;
+        }
+
+        #endregion
+        #region private functions
+
+        private System.Collections.Generic.IEnumerable<InvoiceInfo> RaiseGetPendingInvoices()
+        {
+            PendingInvoicesEventArgs e = new PendingInvoicesEventArgs(null);
+            OnGetPendingInvoices(e);
+            return e.InvoiceInfos;
+        }
+
+        private System.Collections.Generic.IEnumerable<InvoiceOperationType> RaiseGetOutboundInvoices()
+        {
+            GetOutboundInvoicesEventArgs arg = new GetOutboundInvoicesEventArgs();
+            OnGetOutboundInvoices(arg);
+            return arg.Invoices;
+        }
+
+        private System.Collections.Generic.IEnumerable<AnnulmentOperationType> RaiseGetOutboundAnnulments()
+        {
+            OutboundAnnulmentEventArgs arg = new OutboundAnnulmentEventArgs();
+            OnGetOutboundAnnulments(arg);
+            return arg.Invoices;
+        }
+ 
+        
+        /// <summary>
+        /// Kimenő számla (típus:InvoiceOperationType) listából  ManageInvoiceRequest üzenetek összeállítása
+        /// N darabonként
+        /// 
+        /// </summary>
+        /// <param name="invoices"></param>
+        /// <returns></returns>
+        private System.Collections.Generic.List<ManageInvoiceRequest> CreateOutboundInvoiceMessages(System.Collections.Generic.IEnumerable<InvoiceOperationType> invoices)
+        {
+            int batchSize = Settings.SzamlaPerKerelem;
+            Logger.Trace("[{0}]BatchSize: {1}", Settings.Nev, batchSize);
+            InvoiceOperationType[] arrInvoices = invoices as InvoiceOperationType[] ?? invoices.ToArray();
+            Logger.Info("[{0}]Küldésre kijelölt elemek száma: {1}", Settings.Nev, arrInvoices.Length);
+            System.Collections.Generic.List<ManageInvoiceRequest> messages = new System.Collections.Generic.List<ManageInvoiceRequest>();
+
+            int invoiceToManageInMessage = 0;
+            for (int i = 0; i < arrInvoices.Length;)
+            {
+                invoiceToManageInMessage++;
+                ManageInvoiceRequest message = new ManageInvoiceRequest();
+                messages.Add(message);
+                Logger.Info("[{0}]: {1}. üzenet összeállítása:", Settings.Nev, invoiceToManageInMessage);
+                for (int j = 0; j < batchSize && i + j < arrInvoices.Length; j++)
+                {
+                    var invoice = arrInvoices[i + j];
+                    try
+                    {
+                        invoice.Index = j + 1;
+                        message.InvoiceOperations.InvoiceOperation.Add(invoice);
+                        message.AddInvoice(invoice.Index, invoice);
+                        OnInvoiceIndexed(new InvoiceIndexedEventArgs(invoice.InvoiceNumber, invoice.Index));
+                    }
+                    catch (Exception ex)
+                    {
+                        Logger.Error(ex, "Hiba történt az XML létrehozása közben: " + invoice.InvoiceNumber);
+                    }
+                }
+                Logger.Info("[{0}]: {2}. üzenetbe foglalt számlaszám(ok): {1}", Settings.Nev, string.Join(", ", message.Invoices.Select(kv => "{" + kv.Key + ", \"" + kv.Value.InvoiceNumber + "\"}")), invoiceToManageInMessage);
+                i += batchSize;
+            }
+
+            return messages;
+        }
+
+        private System.Collections.Generic.List<ManageAnnulmentRequest> CreateOutboundAnnulmentMessages(System.Collections.Generic.IEnumerable<AnnulmentOperationType> invoices)
+        {
+            int batchSize = Settings.SzamlaPerKerelem;
+            Logger.Trace("[{0}]BatchSize: {1}", Settings.Nev, batchSize);
+            var arrInvoices = invoices as AnnulmentOperationType[] ?? invoices.ToArray();
+
+            System.Collections.Generic.List<ManageAnnulmentRequest> messages = new System.Collections.Generic.List<ManageAnnulmentRequest>();
+
+            int invoiceToManageInMessage = 0;
+            for (int i = 0; i < arrInvoices.Length;)
+            {
+                invoiceToManageInMessage++;
+                ManageAnnulmentRequest message = new ManageAnnulmentRequest();
+                messages.Add(message);
+                Logger.Info("[{0}]: {1}. technikai érvénytelenítés üzenet összeállítása:", Settings.Nev, invoiceToManageInMessage);
+
+                for (int j = 0; j < batchSize && i + j < arrInvoices.Length; j++)
+                {
+                    var invoice = arrInvoices[i + j];
+                    try
+                    {
+                        invoice.Index = j + 1;
+                        message.AnnulmentOperations.Add(invoice);
+                        message.AddInvoice(invoice.Index, invoice);
+                        OnInvoiceIndexed(new InvoiceIndexedEventArgs(invoice.InvoiceNumber, invoice.Index));
+                    }
+                    catch (Exception ex)
+                    {
+                        Logger.Error(ex, "Hiba történt az XML létrehozása közben: " + invoice.InvoiceNumber);
+                    }
+                }
+
+                Logger.Info("[{0}]: {2}. technikai érvénytelenítés üzenetbe foglalt számlaszám(ok): {1}", Settings.Nev, string.Join(", ", message.Invoices.Select(kv => "{" + kv.Key + ", \"" + kv.Value.InvoiceNumber + "\"}")), invoiceToManageInMessage);
+                
+                i += batchSize;
+            }
+
+            return messages;
+        }
+      
+        /// <summary>
+        /// Adatszolgáltatás:
+        /// A kimenő számlák NAV Online Számla 3.0-ás protokollon keresztül történő elküldése
+        /// </summary>
+        /// <remarks/>
+        private void ManageInvoices()
+        {
+            Logger.Trace("[{0}][E] ManageInvoices()", Settings.Nev);
+            
+
+            {
+
+                var outboundInvoices = RaiseGetOutboundInvoices().ToArray();
+                if (!outboundInvoices.Any())
+                {
+                    Logger.Info("Nincs küldendő számla.");
+                    return;
+                }
+
+                System.Collections.Generic.List<ManageInvoiceRequest> messages = CreateOutboundInvoiceMessages(outboundInvoices);
+                Logger.Info("[{0}]Küldésre kijelölt elemek száma: {1}", Settings.Nev, outboundInvoices.Length);
+
+                string exchangeTokenDecodedString = "";
+                try
+                {
+                    exchangeTokenDecodedString = GetDecodedExchangeToken();
+                }
+                catch (Exception tokenex)
+                {
+                    Logger.Error(tokenex);
+                }
+
+                string mm="";
+                if (string.IsNullOrEmpty(exchangeTokenDecodedString))
+                {
+                    mm = $"[{Settings.Nev}] A NAV-tól viszakapott exchangeToken (={exchangeTokenDecodedString} ) érvénytelen! A feldolgozása megszakítva!";
+                    Logger.Error("[{0}]{1}", Settings.Nev, mm);
+                    return;
+                }
+
+                int messageCount = 0;
+                foreach (var message in messages)
+                {
+                    Logger.Info("[{0}]: {1}. üzenet küldése...", Settings.Nev, ++messageCount);                
+
+                    // EXCHANGE - TOKEN (ManageInvoice és ManageAnnulment üzenetekbe)
+                    message.ExchangeToken = exchangeTokenDecodedString;
+                    
+
+                    ManageInvoiceResponse response = null;
+                    try
+                    {
+                        response = v3.Send(message);
+                    }
+                    catch (Exception ex)
+                    {
+                        Logger.Error(ex);
+                    }
+                    
+                    if (response != null)
+                    {
+                        if (response.Result.FuncCode == FunctionCodeType.OK)
+                        {
+                            Logger.Info("[{0}]: {1}. üzenet küldése sikeres. TranzakcióId: {2}", Settings.Nev, messageCount, response.TransactionId);
+                            NavStatusUpdatedEventArgs e = new NavStatusUpdatedEventArgs(message, InvoiceStatusTypeExtended.Delivered, response.TransactionId);
+                            OnNavStatusUpdated(e);
+                            continue;
+                        }
+                        mm = $"[{Settings.Nev}]{messageCount} üzenet küldése sikertelen.\r\n{JsonConvert.SerializeObject(new {result = response.Result, transactionId = response.TransactionId})}";
+                        Logger.Error(mm);
+                        var e2 = new NavErrorEventArgs(message, InvoiceStatusTypeExtended.CommunicationError, mm);
+                        OnNavError(e2);
+                    }
+                }
+            }
+
+            Logger.Trace("[{0}][X] ManageInvoices()", Settings.Nev);
+        }
+
+        public void ManageAnnulment()
+        {
+            Logger.Trace("[{0}][E] ManageAnnulment()", Settings.Nev);
+            string mm;
+
+            {
+
+                var outboundInvoices = RaiseGetOutboundAnnulments().ToArray();
+                if (!outboundInvoices.Any())
+                {
+                    Logger.Info("Nincs küldendő technikai érvénytelenítés.");
+                    return;
+                }
+
+                System.Collections.Generic.List<ManageAnnulmentRequest> messages = CreateOutboundAnnulmentMessages(outboundInvoices);
+                Logger.Info("[{0}]Küldésre kijelölt elemek száma: {1}", Settings.Nev, outboundInvoices.Length);
+
+                string exchangeTokenDecodedString = "";
+                try
+                {
+                    exchangeTokenDecodedString = GetDecodedExchangeToken();
+                }
+                catch (Exception tokenex)
+                {
+                    Logger.Error(tokenex);
+                }
+
+                if (string.IsNullOrEmpty(exchangeTokenDecodedString))
+                {
+                    mm = $"[{Settings.Nev}] A NAV-tól viszakapott exchangeToken (={exchangeTokenDecodedString} ) érvénytelen! A feldolgozása megszakítva!";
+                    Logger.Error("[{0}]{1}", Settings.Nev, mm);
+                    return;
+                }
+
+                int messageCount = 0;
+                foreach (var message in messages)
+                {
+                    Logger.Info("[{0}]: {1}. technikai érvénytelenítés üzenet küldése...", Settings.Nev, ++messageCount);                   
+
+                    // EXCHANGE - TOKEN (ManageInvoice és ManageAnnulment üzenetekbe)
+                    message.ExchangeToken = exchangeTokenDecodedString;
+                    
+
+                    ManageAnnulmentResponse response = null;
+                    try
+                    {
+                        response = v3.Send(message);
+                    }
+                    catch (Exception ex)
+                    {
+                        Logger.Error(ex);
+                    }
+
+                    
+                    if (response != null)
+                    {
+                        if (response.Result.FuncCode == FunctionCodeType.OK)
+                        {
+                            Logger.Info("[{0}]: {1}. technikai érvénytelenítés üzenet küldése sikeres. TranzakcióId: {2}", Settings.Nev, messageCount, response.TransactionId);
+                            NavStatusUpdatedEventArgs e = new NavStatusUpdatedEventArgs(message, InvoiceStatusTypeExtended.Delivered, response.TransactionId);
+                            OnNavStatusUpdated(e);
+                            continue;
+                        }
+                        mm = $"[{Settings.Nev}]{messageCount} technikai érvénytelenítés üzenet küldése sikertelen.\r\n{JsonConvert.SerializeObject(new {result = response.Result, transactionId = response.TransactionId})}";
+                        Logger.Error(mm);
+                        var e2 = new NavErrorEventArgs(message, InvoiceStatusTypeExtended.CommunicationError, mm);
+                        OnNavError(e2);
+                    }
+                }
+            }
+
+            Logger.Trace("[{0}][X] ManageAnnulment()", Settings.Nev);
+        }
+
+        /// <summary>
+        /// Adatszolgáltatás:
+        /// Korábban létrejött tranzakciók (bejelentések) feldolgozása státusztól függően
+        /// 1. NAV hívása transzakció lekérésére
+        /// 2. Tranzakciók beazonosítása
+        /// 3. Számla státusz frissítése
+        /// </summary>
+        /// <remarks>
+        /// Amelyik transzakciókhoz nem található számla, azok logban jeleznek.
+        /// </remarks>
+        public void QueryTransactionStatus()
+        {
+            Logger.Trace("[{0}][E] QueryTransactionStatus()", Settings.Nev);
+           
+            var invoiceInfos = RaiseGetPendingInvoices().ToArray();
+            if (!invoiceInfos.Any())
+            {
+                return;
+            }
+
+            var dtransactionIds = invoiceInfos.GroupBy(invoice => invoice.TransactionId).ToDictionary(i => i.Key, i => i.ToArray());
+            Logger.Info("[{0}]Státuszlekérdezés szükséges {1} db tranzakciónál ({2} db számla)", Settings.Nev, dtransactionIds.Count, invoiceInfos.Length);
+
+            foreach (var item in dtransactionIds) {
+                string transactionId = item.Key;
+                var arr = item.Value;
+
+                var message = new QueryTransactionStatusRequest() { TransactionId = transactionId };
+                QueryTransactionStatusResponse response = null;
+                try
+                {
+                    response = v3.Send(message);
+                }
+                catch (Exception ex)
+                {
+                    Logger.Error(ex);
+                }
+                if (response != null && response.Result.FuncCode != FunctionCodeType.ERROR)
+                {
+                    if (response.ProcessingResults?.ProcessingResult == null || !response.ProcessingResults.ProcessingResult.Any())
+                    {
+
+                        foreach (var invoiceInfo in arr)
+                        {
+                            invoiceInfo.AddMessage(new TechnicalValidationResultType() { Message = "A NAV nem találta meg a tranzakció id-t." });
+                            invoiceInfo.Status = InvoiceStatusTypeExtended.Aborted;
+                        }
+                        Logger.Error("A NAV nem találta meg a tranzakció id-t.");
+                    }
+                    else
+                    {
+                        //QueryTransactionStatusResponseType.ProcessingResults.ProcessingResult array of ProcessingResultType
+                        Logger.Info("[{0}]: [{1}] tranzakció lekérdezése sikeres.", Settings.Nev, transactionId);
+                        foreach (var processingResult in response.ProcessingResults.ProcessingResult)
+                        {
+                            var invoiceInfo = arr.SingleOrDefault(i => i.Index == processingResult.Index);
+                            if (invoiceInfo == null)
+                            {
+                                Logger.Error("[{0}]A NAV által visszaadott tranzakcióId:{1} és index:{2} hez tartozó számlát nem sikerült megtalálni!", Settings.Nev, transactionId, processingResult.Index);
+                                continue;
+                            }
+
+                            foreach (var msg in processingResult.TechnicalValidationMessages)
+                            {
+                                invoiceInfo.AddMessage(msg);
+                            }
+
+                            foreach (var msg in processingResult.BusinessValidationMessages)
+                            {
+                                invoiceInfo.AddMessage(msg);
+                            }
+
+                            var statusCurrent = invoiceInfo.GetNavStatusText();
+                            #region InvoiceStatusType
+                            // InvoiceStatusType
+                            //A számla NAV-nál nyilvántartott feltöltési állapota
+                            if (
+                                processingResult.InvoiceStatus ==
+                                NAV.Online.Szamla.Model.v3.API.InvoiceStatusType.ABORTED)
+                            {
+                                invoiceInfo.Status = InvoiceStatusTypeExtended.Aborted;
+                            }
+                            else if (processingResult.InvoiceStatus ==
+                                     NAV.Online.Szamla.Model.v3.API.InvoiceStatusType.DONE)
+                            {
+                                invoiceInfo.Status = invoiceInfo.AnyMessages
+                                    ? InvoiceStatusTypeExtended.BusinessWarn
+                                    : InvoiceStatusTypeExtended.Done;
+                            }
+                            else if (processingResult.InvoiceStatus ==
+                                     NAV.Online.Szamla.Model.v3.API.InvoiceStatusType.RECEIVED)
+                            {
+                                invoiceInfo.Status = InvoiceStatusTypeExtended.Received;
+                            }
+                            else if (processingResult.InvoiceStatus ==
+                                     NAV.Online.Szamla.Model.v3.API.InvoiceStatusType.PROCESSING)
+                            {
+                                invoiceInfo.Status = InvoiceStatusTypeExtended.Processing;
+                            }
+                            else if (processingResult.InvoiceStatus ==
+                                     NAV.Online.Szamla.Model.v3.API.InvoiceStatusType.SAVED)
+                            {
+                                invoiceInfo.Status = InvoiceStatusTypeExtended.Saved;
+                            }
+                            
+                            #endregion
+                            var statusAfter = invoiceInfo.GetNavStatusText();
+
+                            Logger.Info("[{0}] {1}: {2} -> {3}", Settings.Nev, invoiceInfo.InvoiceNumber, statusCurrent, statusAfter);
+                        }
+                    }
+                    
+                }
+            }
+
+            OnUpdatePendingInvoices(new PendingInvoicesEventArgs(invoiceInfos));
+
+            Logger.Trace("[{0}][X] QueryTransactionStatus()", Settings.Nev);
+        }
+
+        /// <summary>
+        /// 0. Token lekérdezése
+        /// 1. exchange-token string
+        /// 2. decodolt exchange-token string
+        /// Hívja:  ManageInvoices();
+        /// </summary>
+        public string GetDecodedExchangeToken()
+        {
+            TokenExchangeResponse token = null;
+            try
+            {
+                token = v3.TokenExchange(); //hívás NAV rendszerbe tokenExchange
+            }
+            catch (Exception ex)
+            {
+                Logger.Error(ex);
+            }
+
+            if (token == null)
+            {
+                return "";
+            }
+
+            string appSecretKey = Settings.CsereKulcs;
+            string appSecretKeyTest = Settings.TesztCsereKulcs;
+            string inTheCurrentMode = Settings.Mukodes == Mode.Eles ? appSecretKey : appSecretKeyTest;
+            return v3.GetDecodedExchangeToken(token, inTheCurrentMode);
+        }         
+        #endregion
+    }
+}

@@ -1,0 +1,43 @@
+using Microsoft.Extensions.Configuration;
+using NAV.Online.Szamla.CLI.Clients;
+using NLog;
+using System;
+
+namespace NAV.Online.Szamla.CLI
+{
+    static class Program
+    {
+        static readonly NLog.Logger Logger = LogManager.GetLogger("nav-online");
+
+        public static int Main(string[] args)
+        {
+            try
+            {
+                var cb = new ConfigurationBuilder()
+                    .AddJsonFile("navonline.json", false, false) // mindenképp szükség van a configra
+                    .AddCommandLine(args); // ez opcionális, a navonline.json értékeit felülbírálja
+                var config = cb.Build();
+
+                if (config == null)
+                    throw new ArgumentNullException(nameof(config));
+
+                Nav.Online.Szamla.v3.Settings = config.Get<Settings>();
+
+                var client = new Bejelentes(new ODBCClient(config));
+
+                client.SendAndReceiveAsync().GetAwaiter().GetResult();
+
+                return 0;
+            }
+            catch (Exception ex)
+            {
+                Logger.Error(ex);
+                return ex.HResult;
+            }
+            finally
+            {
+                Logger.Factory.Flush();
+            }
+        }
+    }
+}
