@@ -5,7 +5,7 @@ using System.Data.Common;
 using System.Data.Odbc;
 using System.Linq;
 using Microsoft.Extensions.Configuration;
-using Nav.Online.Szamla.v3;
+using NavStatus = NAV.Online.Szamla.InvoiceStatusTypeExtended;
 using NAV.Online.Szamla.CLI.Events;
 using NAV.Online.Szamla.Model.v3.API;
 using NAV.Online.Szamla.Model.v3.Annulment;
@@ -18,6 +18,7 @@ namespace NAV.Online.Szamla.CLI.Clients
     public class ODBCClient : IClient
     {
         private static readonly Logger Logger = NLog.LogManager.GetLogger("nav-online");
+        private static ISettings Settings => Nav.Online.Szamla.v3.Settings;
         private readonly string _db;
         private readonly string _driver;
         private readonly string _szamlaQuery;

@@ -24,6 +24,7 @@ namespace NAV.Online.Szamla.CLI
         #region Private Fields
 
         private static readonly Logger Logger = LogManager.GetLogger("nav-online");
+        private static ISettings Settings => v3.Settings;
 
         private readonly IClient _client;
 
@@ -491,7 +492,7 @@ namespace NAV.Online.Szamla.CLI
                                      NAV.Online.Szamla.Model.v3.API.InvoiceStatusType.DONE)
                             {
                                 invoiceInfo.Status = invoiceInfo.AnyMessages
-                                    ? InvoiceStatusTypeExtended.BusinessWarn
+                                    ? InvoiceStatusTypeExtended.DoneWithErrors
                                     : InvoiceStatusTypeExtended.Done;
                             }
                             else if (processingResult.InvoiceStatus ==

@@ -640,7 +640,7 @@ namespace NAV.Online.Szamla.CLI
                 {
                     var hibaKod = "";
                     var megoldasJavaslat = "";
-                    if (_technicalErrors.ContainsKey(tv.ValidationErrorCode))
+                    if (_technicalErrors.ContainsKey(tv.ValidationErrorCode ?? ""))
                         (hibaKod, megoldasJavaslat) = _technicalErrors[tv.ValidationErrorCode];
 
                     yield return Newtonsoft.Json.JsonConvert.SerializeObject(new
