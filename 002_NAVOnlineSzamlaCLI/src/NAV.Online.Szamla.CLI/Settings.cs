@@ -97,6 +97,11 @@ namespace NAV.Online.Szamla.CLI
         #endregion
 
         /// <summary>
+        /// [Opcionális] A NAV szolgáltatás alap URL-je; ha meg van adva, a <see cref="Mukodes"/> szerinti helyett ide mennek a kérések
+        /// </summary>
+        public string NavUrl { get; set; }
+
+        /// <summary>
         /// A kötelező beállítások ellenőrzése
         /// </summary>
         /// <returns>A talált hibák üzenetei</returns>

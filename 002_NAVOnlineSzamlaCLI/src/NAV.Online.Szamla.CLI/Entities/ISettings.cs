@@ -24,6 +24,7 @@ namespace NAV.Online.Szamla.CLI
 		Mode Mukodes { get; set; }
 		string Adoszam { get; set; }
 		string Nev { get; set; }
+		string NavUrl { get; set; }
 
 		string[] Ellenorzes();
 	}

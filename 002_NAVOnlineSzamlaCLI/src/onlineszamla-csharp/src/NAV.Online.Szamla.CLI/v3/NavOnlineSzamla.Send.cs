@@ -27,7 +27,10 @@ namespace Nav.Online.Szamla
             request.User.RequestSignature = GetRequestSignature(request);
             request.Software = GetSoftwareHeader();
 
-            string url = (Settings.Mukodes == Mode.Eles ? ProductionUrl : StagingUrl) + RequestToEndpoint[request.GetType()];
+            string baseUrl = string.IsNullOrEmpty(Settings.NavUrl)
+                ? (Settings.Mukodes == Mode.Eles ? ProductionUrl : StagingUrl)
+                : Settings.NavUrl.TrimEnd('/') + "/";
+            string url = baseUrl + RequestToEndpoint[request.GetType()];
             byte[] body = Encoding.UTF8.GetBytes(request.Serialize());
 
             HttpWebRequest httpRequest = (HttpWebRequest)WebRequest.Create(url);

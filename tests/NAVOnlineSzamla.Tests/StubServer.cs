@@ -1,0 +1,31 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using NavOnlineSzamlaStub;
+
+namespace NAVOnlineSzamla.Tests
+{
+    /// <summary>
+    /// A NAV helyettesítő elindítása egy szabad loopback porton, a navstub.json adataival
+    /// </summary>
+    sealed class StubServer : IDisposable
+    {
+        private readonly NavStub _stub;
+
+        public StubServer()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            Url = $"http://127.0.0.1:{port}/invoiceService/v3/";
+            _stub = new NavStub(Url, StubData.Load(Path.Combine(AppContext.BaseDirectory, "navstub.json")));
+            _stub.Start();
+        }
+
+        public string Url { get; }
+
+        public void Dispose() => _stub.Dispose();
+    }
+}
