@@ -43,6 +43,9 @@ namespace NavOnlineSzamlaStub
         public List<StubUser> Users { get; set; } = new List<StubUser>();
         public List<StubTaxpayer> Taxpayers { get; set; } = new List<StubTaxpayer>();
 
+        /// <summary>How long NAV takes to process a transaction: until then its status query answers RECEIVED</summary>
+        public double ProcessingSeconds { get; set; }
+
         public static StubData Load(string path) => JsonSerializer.Deserialize<StubData>(File.ReadAllText(path));
     }
 
@@ -89,6 +92,7 @@ namespace NavOnlineSzamlaStub
             public string TaxNumber;
             public bool Annulment;
             public List<Operation> Operations;
+            public DateTime Received = DateTime.UtcNow;
             public XElement Results;
         }
 
@@ -114,6 +118,9 @@ namespace NavOnlineSzamlaStub
 
         public void Dispose() => _listener.Close();
 
+        /// <summary>The requests it has answered with OK, in order</summary>
+        public List<XElement> Requests { get; } = new List<XElement>();
+
         void Serve()
         {
             while (_listener.IsListening)
@@ -137,7 +144,10 @@ namespace NavOnlineSzamlaStub
                 catch (XmlException) { throw new NavError("INVALID_REQUEST"); }
                 XElement response;
                 lock (_lock)
+                {
                     response = Process(endpoint, request);
+                    Requests.Add(request);
+                }
                 Write(context, HttpStatusCode.OK, response);
             }
             catch (Exception exception)
@@ -227,7 +237,7 @@ namespace NavOnlineSzamlaStub
                 case "queryTransactionStatus":
                     _transactions.TryGetValue(Value(request, Api + "transactionId") ?? "", out Transaction transaction);
                     return Response("QueryTransactionStatusResponse", request,
-                        transaction?.Login == stubUser.Login ? transaction.Results ??= Evaluate(transaction) : null);
+                        transaction?.Login == stubUser.Login ? Results(transaction) : null);
                 case "queryTaxpayer":
                     return QueryTaxpayer(request);
                 default:
@@ -272,7 +282,17 @@ namespace NavOnlineSzamlaStub
         static XElement Business(string result, string code, string message) => new XElement(Api + "businessValidationMessages",
             new XElement(Api + "validationResultCode", result), new XElement(Api + "validationErrorCode", code), new XElement(Api + "message", message));
 
-        /// <summary>NAV's asynchronous processing of a transaction, done once, at its first status query</summary>
+        /// <summary>RECEIVED for each index while NAV processes the transaction, then the outcome of processing it once</summary>
+        XElement Results(Transaction transaction)
+        {
+            if (transaction.Results == null && (DateTime.UtcNow - transaction.Received).TotalSeconds < _data.ProcessingSeconds)
+                return new XElement(Api + "processingResults", transaction.Operations.Select(o => new XElement(Api + "processingResult",
+                        new XElement(Api + "index", o.Index), new XElement(Api + "invoiceStatus", "RECEIVED"), new XElement(Api + "compressedContentIndicator", "false"))),
+                    new XElement(Api + "originalRequestVersion", "3.0"));
+            return transaction.Results ??= Evaluate(transaction);
+        }
+
+        /// <summary>NAV's processing of a transaction's operations</summary>
         XElement Evaluate(Transaction transaction)
         {
             if (!_accepted.TryGetValue(transaction.TaxNumber, out var accepted))

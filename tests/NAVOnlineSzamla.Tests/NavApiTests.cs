@@ -17,7 +17,7 @@ namespace NAVOnlineSzamla.Tests
     /// </summary>
     public class NavApiTests : IDisposable
     {
-        private readonly StubServer _server = new StubServer();
+        private readonly StubServer _server = new StubServer(0);
 
         public NavApiTests()
         {

@@ -11,21 +11,23 @@ namespace NAVOnlineSzamla.Tests
     /// </summary>
     sealed class StubServer : IDisposable
     {
-        private readonly NavStub _stub;
-
-        public StubServer()
+        public StubServer(double processingSeconds)
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
             int port = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
             Url = $"http://127.0.0.1:{port}/invoiceService/v3/";
-            _stub = new NavStub(Url, StubData.Load(Path.Combine(AppContext.BaseDirectory, "navstub.json")));
-            _stub.Start();
+            var data = StubData.Load(Path.Combine(AppContext.BaseDirectory, "navstub.json"));
+            data.ProcessingSeconds = processingSeconds;
+            Stub = new NavStub(Url, data);
+            Stub.Start();
         }
 
         public string Url { get; }
 
-        public void Dispose() => _stub.Dispose();
+        public NavStub Stub { get; }
+
+        public void Dispose() => Stub.Dispose();
     }
 }

@@ -23,6 +23,12 @@ namespace NAV.Online.Szamla.CLI
 
                 Nav.Online.Szamla.v3.Settings = config.Get<Settings>();
 
+                var hibak = Nav.Online.Szamla.v3.Settings.Ellenorzes();
+                foreach (var hiba in hibak)
+                    Logger.Error(hiba);
+                if (hibak.Length > 0)
+                    return 1;
+
                 var client = new Bejelentes(new ODBCClient(config));
 
                 client.SendAndReceiveAsync().GetAwaiter().GetResult();

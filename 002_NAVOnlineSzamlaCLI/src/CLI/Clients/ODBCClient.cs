@@ -330,8 +330,8 @@ namespace NAV.Online.Szamla.CLI.Clients
             Connect(_driver, _db, db =>
             {
                 ForData(db, _lekerdezendoSzamlakQuery,
-                    row => e.AddInvoice((string) row["invoicenumber"], (string) row["LastTransactionId"],
-                        (int) row["LastTransactionIndex"]));
+                    row => e.AddInvoice(new InvoiceInfo((string) row["invoicenumber"], (string) row["LastTransactionId"],
+                        (int) row["LastTransactionIndex"]) { Status = (NavStatus) Convert.ToInt32(row["NavStatus"]) }));
             });
         }
 

@@ -290,6 +290,7 @@ namespace NAV.Online.Szamla.CLI
                 {
                     mm = $"[{Settings.Nev}] A NAV-tól viszakapott exchangeToken (={exchangeTokenDecodedString} ) érvénytelen! A feldolgozása megszakítva!";
                     Logger.Error("[{0}]{1}", Settings.Nev, mm);
+                    messages.ForEach(message => OnNavError(new NavErrorEventArgs(message, InvoiceStatusTypeExtended.CommunicationError, mm)));
                     return;
                 }
 
@@ -299,7 +300,7 @@ namespace NAV.Online.Szamla.CLI
                     Logger.Info("[{0}]: {1}. üzenet küldése...", Settings.Nev, ++messageCount);                
 
                     // EXCHANGE - TOKEN (ManageInvoice és ManageAnnulment üzenetekbe)
-                    message.ExchangeToken = exchangeTokenDecodedString;
+                    message.ExchangeToken = messageCount == 1 ? exchangeTokenDecodedString : GetDecodedExchangeToken(); // a token egyszer használható
                     
 
                     ManageInvoiceResponse response = null;
@@ -363,6 +364,7 @@ namespace NAV.Online.Szamla.CLI
                 {
                     mm = $"[{Settings.Nev}] A NAV-tól viszakapott exchangeToken (={exchangeTokenDecodedString} ) érvénytelen! A feldolgozása megszakítva!";
                     Logger.Error("[{0}]{1}", Settings.Nev, mm);
+                    messages.ForEach(message => OnNavError(new NavErrorEventArgs(message, InvoiceStatusTypeExtended.CommunicationError, mm)));
                     return;
                 }
 
@@ -372,7 +374,7 @@ namespace NAV.Online.Szamla.CLI
                     Logger.Info("[{0}]: {1}. technikai érvénytelenítés üzenet küldése...", Settings.Nev, ++messageCount);                   
 
                     // EXCHANGE - TOKEN (ManageInvoice és ManageAnnulment üzenetekbe)
-                    message.ExchangeToken = exchangeTokenDecodedString;
+                    message.ExchangeToken = messageCount == 1 ? exchangeTokenDecodedString : GetDecodedExchangeToken(); // a token egyszer használható
                     
 
                     ManageAnnulmentResponse response = null;
