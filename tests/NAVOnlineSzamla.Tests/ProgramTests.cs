@@ -15,7 +15,7 @@ namespace NAVOnlineSzamla.Tests
     /// </summary>
     public class ProgramTests : IDisposable
     {
-        private const double ProcessingSeconds = 1;
+        private const double ProcessingSeconds = 2;
         private static readonly XNamespace Api = "http://schemas.nav.gov.hu/OSA/3.0/api";
         private static readonly XNamespace Data = "http://schemas.nav.gov.hu/OSA/3.0/data";
         private readonly StubServer _server = new StubServer(ProcessingSeconds);
