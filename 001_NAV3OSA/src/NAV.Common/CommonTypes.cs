@@ -51,8 +51,8 @@ namespace NAV.Common
         [XmlElement(Order = 1, ElementName = "timestamp")]
         public string TimestampString
         {
-            get => Timestamp.ToString("yyyy-MM-dd'T'HH:mm:ss.fff'Z'");
-            set => Timestamp = System.DateTime.Parse(value, null, System.Globalization.DateTimeStyles.AdjustToUniversal);
+            get => FormatStrings.TimestampString(Timestamp);
+            set => Timestamp = StringExtensions.GetTimestamp(value);
         }
 
         /// <remarks/>

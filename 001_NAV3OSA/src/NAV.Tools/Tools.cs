@@ -17,6 +17,14 @@ namespace NAV.Tools
         {
             return value.ToString(CultureInfo.InvariantCulture);
         }
+
+        /// <summary>
+        /// NAV időbélyege (UTC, legfeljebb 3 tizedes másodperc, Z végződés)
+        /// </summary>
+        public static string TimestampString(DateTime value)
+        {
+            return value.ToString("yyyy-MM-dd'T'HH:mm:ss.fff'Z'", CultureInfo.InvariantCulture);
+        }
     }
 
     public static class StringExtensions
@@ -24,6 +32,11 @@ namespace NAV.Tools
         public static decimal GetDecimal(string value)
         {
             return string.IsNullOrEmpty(value) ? decimal.Zero : decimal.Parse(value, NumberStyles.Float, CultureInfo.InvariantCulture);
+        }
+
+        public static DateTime GetTimestamp(string value)
+        {
+            return DateTime.Parse(value, CultureInfo.InvariantCulture, DateTimeStyles.AdjustToUniversal);
         }
 
         /// <summary>

@@ -23,8 +23,8 @@ namespace NAV.Online.Szamla.Model.v3.Annulment
         [XmlElement(Order = 1, ElementName = "annulmentTimestamp")]
         public string AnnulmentTimestampString
         {
-            get => AnnulmentTimestamp.ToString("yyyy-MM-dd'T'HH:mm:ss.fff'Z'");
-            set => AnnulmentTimestamp = System.DateTime.Parse(value, null, System.Globalization.DateTimeStyles.AdjustToUniversal);
+            get => FormatStrings.TimestampString(AnnulmentTimestamp);
+            set => AnnulmentTimestamp = StringExtensions.GetTimestamp(value);
         }
 
         /// <remarks/>
