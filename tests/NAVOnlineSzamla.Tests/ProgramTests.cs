@@ -73,16 +73,23 @@ namespace NAVOnlineSzamla.Tests
         public void StornoAndAnnulmentOfAcceptedInvoicesAreSentOnceAndValidAgainstNavsSchemas()
         {
             using var db = new InvoiceDatabase();
-            db.AddInvoice(1, "SZ-10", 1000, 1000);
+            db.AddInvoice(1, "SZ-10", 1000, 900);
             db.AddInvoice(2, "SZ-20", 1000, 1000);
             RunTwice(db);
+            string invoice = db.Execute("select NavStatus, NavErrors, LastTransactionId from szamla where invoicenumber = 'SZ-10'");
             db.AddInvoice(3, "SZ-21", -1000, -1000, original: "SZ-20");
             db.Execute("insert into ervenytelenites (invoicenumber, kod, ok) values ('SZ-10', 'ERRATIC_DATA', 'Hibás számlaadat');");
 
             RunTwice(db);
 
             Assert.Equal("5", db.Execute("select NavStatus from szamla where invoicenumber = 'SZ-21'"));
-            Assert.Equal("5", db.Execute("select NavStatus from ervenytelenites"));
+            Assert.StartsWith("6|", invoice); // the annulled invoice's row keeps its own outcome
+            Assert.Equal(invoice, db.Execute("select NavStatus, NavErrors, LastTransactionId from szamla where invoicenumber = 'SZ-10'"));
+            var annulment = db.Rows("select NavStatus, LastTransactionId, LastTransactionIndex from ervenytelenites").Single();
+            Assert.Equal("5", annulment[0]);
+            Assert.NotEqual("", annulment[1]);
+            Assert.DoesNotContain(annulment[1], invoice);
+            Assert.Equal("1", annulment[2]);
             Assert.Single(Requests("ManageAnnulmentRequest"));
             var storno = XElement.Parse(Requests("ManageInvoiceRequest").Last()).Descendants(Api + "invoiceOperation").Single(o => o.Element(Api + "invoiceOperation") != null);
             Assert.Equal("STORNO", storno.Element(Api + "invoiceOperation").Value);
