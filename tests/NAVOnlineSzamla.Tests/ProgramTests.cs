@@ -48,6 +48,7 @@ namespace NAVOnlineSzamla.Tests
             }
             using var db = new InvoiceDatabase();
             db.AddInvoice(1, "SZ-1", 1000, 1000);
+            db.Execute("update szamla set CustomerPostalCode = null where szamlasor = 1;"); // a vevő címe irányítószám nélkül
             db.AddInvoice(2, "SZ-2", 1000, 900);
             db.AddInvoice(3, "SZ-3", 1000, 1000);
 

@@ -1174,12 +1174,12 @@ namespace NAV.Online.Szamla.CLI.Clients
             Logger.Trace("[{0}][E] GetCustomerAddress()", Settings.Nev);
             var simpleCustomerAddress = new SimpleAddressType
             {
-                AdditionalAddressDetail = (string) row["CustomerAdditionalAddressDetail"],
-                City = (string) row["CustomerCity"],
-                CountryCode = (string) row["CustomerCountryCode"],
-                PostalCode = String.IsNullOrEmpty((string) row["CustomerPostalCode"])
+                AdditionalAddressDetail = Convert.ToString(row["CustomerAdditionalAddressDetail"]),
+                City = Convert.ToString(row["CustomerCity"]),
+                CountryCode = Convert.ToString(row["CustomerCountryCode"]),
+                PostalCode = String.IsNullOrEmpty(Convert.ToString(row["CustomerPostalCode"]))
                     ? "0000"
-                    : (string) row["CustomerPostalCode"]
+                    : Convert.ToString(row["CustomerPostalCode"])
             };
             var customerAddress = new AddressType {Item = simpleCustomerAddress};
             Logger.Trace("[{0}][X] GetCustomerAddress()", Settings.Nev);

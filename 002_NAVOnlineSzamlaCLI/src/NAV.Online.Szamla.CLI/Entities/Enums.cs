@@ -35,7 +35,7 @@ namespace NAV.Online.Szamla
 		[System.Xml.Serialization.XmlEnumAttribute("DONE")]
 		Done = 5,
 
-		[System.Xml.Serialization.XmlEnumAttribute("DONE")]
+		[System.Xml.Serialization.XmlEnumAttribute("DONE_WITH_ERRORS")]
 		DoneWithErrors = 6,
 
 		[System.Xml.Serialization.XmlEnumAttribute("ABORTED")]
