@@ -1,5 +1,5 @@
 -- The invoicing database that navonline.json's queries read (SQLite; reached through the Access ODBC driver
--- stand-in in stubs/AccessOdbc). Create it with: sqlite3 navonline.db < 002_NAVOnlineSzamlaCLI/navonline.sql
+-- stand-in in stubs/AccessOdbc). Create it with: sqlite3 navonline.db < NAVOnlineSzamlaCLI/navonline.sql
 -- NavStatus holds InvoiceStatusTypeExtended: 1 to send, 2 sent (delivered), 3 received, 4 processing,
 -- 5 done, 6 done with warnings, 7 aborted, 8 communication error, 9 saved.
 
