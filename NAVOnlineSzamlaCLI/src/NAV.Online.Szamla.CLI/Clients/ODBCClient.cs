@@ -75,7 +75,7 @@ namespace NAV.Online.Szamla.CLI.Clients
             return values.Length == 0 ? "''" : string.Join(", ", values.Select(_ => "?"));
         }
 
-        private DbConnectionStringBuilder GetConenctionString(string driver, string dbq)
+        private DbConnectionStringBuilder GetConnectionString(string driver, string dbq)
         {
             var sb = new OdbcConnectionStringBuilder
             {
@@ -87,7 +87,7 @@ namespace NAV.Online.Szamla.CLI.Clients
 
         private void Connect(string driver, string dbq, Action<IDbConnection> actions)
         {
-            using (IDbConnection db = new OdbcConnection(GetConenctionString(driver, dbq).ToString()))
+            using (IDbConnection db = new OdbcConnection(GetConnectionString(driver, dbq).ToString()))
             {
                 try
                 {
@@ -347,7 +347,7 @@ namespace NAV.Online.Szamla.CLI.Clients
                 Logger.Debug($"Exec: {selectQuery}");
                 ForData(db, selectQuery, invoices, row =>
                 {
-                    Logger.Debug($"Find: {(string) row["invoicenumber"]}");
+                    Logger.Debug($"Find: {row["invoicenumber"]}");
                     InvoiceInfo info = e.InvoiceInfos.FirstOrDefault(a => a.InvoiceNumber == (string) row["invoicenumber"]);
                     if (info == null)
                     {
@@ -376,24 +376,24 @@ namespace NAV.Online.Szamla.CLI.Clients
             Logger.Trace("[{0}][E] GetInvoiceOperation(szamla = \"{1}\")", Settings.Nev, invoiceNumber);
             var op = new InvoiceOperationType();
             DataRow invoiceData = null;
-            string isIvalidation = "";
+            string isStorno = "";
             Connect(_driver, _db, db =>
             {
                 string query = $"select * from ({_invoiceDataQuery}) where invoiceNumber = ?";
                 invoiceData = GetRow(query, invoiceNumber);
 
                 query = $"select max(storno) as isStorno from ({_szamlaQuery}) where invoicenumber = ?";
-                isIvalidation = GetRow(query, invoiceNumber)[0].ToString();
+                isStorno = GetRow(query, invoiceNumber)[0].ToString();
             });
 
-            op.InvoiceOperation = String.IsNullOrEmpty(isIvalidation)
+            op.InvoiceOperation = String.IsNullOrEmpty(isStorno)
                 ? ManageInvoiceOperationType.CREATE
                 : ManageInvoiceOperationType.STORNO;
             Logger.Trace("[{0}]Operation = \"{1}\")", Settings.Nev, Enum.GetName(typeof(ManageInvoiceOperationType), op.InvoiceOperation));
             op.InvoiceNumber = invoiceNumber;
             string xml = GetInvoiceXml(invoiceData, op.InvoiceOperation);
             op.InvoiceData = System.Text.Encoding.UTF8.GetBytes(xml);
-            Logger.Trace("[{0}][X] GetInvoiceOpeation(szamla = \"{1}\")", Settings.Nev, invoiceNumber);
+            Logger.Trace("[{0}][X] GetInvoiceOperation(szamla = \"{1}\")", Settings.Nev, invoiceNumber);
             return op;
         }
 
@@ -471,13 +471,13 @@ namespace NAV.Online.Szamla.CLI.Clients
                 arfolyam = decimal.One;
             string query =
                 @"SELECT * from (" + _summaryByVatRateQuery + ") where invoicenumber = ?";
-            var trs = GetTable(query, row["invoicenumber"]);
-            if (trs.Rows.Count <= 0)
+            var vatRates = GetTable(query, row["invoicenumber"]);
+            if (vatRates.Rows.Count <= 0)
                 yield return new SummaryByVatRateType
                 {
                     VatRate = new VatRateType
                     {
-                        Item = (decimal) 0.27,
+                        Item = 0.27m,
                         ItemElementName = VatRateTypeItemChoices.percentageValue
                     },
                     VatRateNetData =
@@ -497,7 +497,7 @@ namespace NAV.Online.Szamla.CLI.Clients
                     }
                 };
             else
-                foreach (DataRow sor in trs.Rows)
+                foreach (DataRow sor in vatRates.Rows)
                 {
                     yield return GetSummaryByVatRateLine(sor, arfolyam);
                 }
@@ -528,7 +528,7 @@ namespace NAV.Online.Szamla.CLI.Clients
             line.VatRateVatData.VatRateVatAmountHuf = Convert.ToDecimal(sor["VatRateVatAmount"]) * arfolyam;
 
             Logger.Trace(
-                "[{0}][E] GetSummaryByVatRateLine(szamla = \"{1}\", sor = \"{2}\")",
+                "[{0}][X] GetSummaryByVatRateLine(szamla = \"{1}\", sor = \"{2}\")",
                 Settings.Nev);
 
             return line;
@@ -541,7 +541,7 @@ namespace NAV.Online.Szamla.CLI.Clients
             var retVal = new List<ProductFeeSummaryType>();
             foreach (DataRow line in dt.Rows)
             {
-                var tmp = new ProductFeeSummaryType
+                var summary = new ProductFeeSummaryType
                 {
                     ProductFeeOperation =
                         String.Equals(Convert.ToString(line["ProductFeeOperationType"]),
@@ -557,10 +557,10 @@ namespace NAV.Online.Szamla.CLI.Clients
                 foreach (DataRow listLine in listData.Rows)
                 {
                     var data = GetProductFeeData(listLine);
-                    tmp.ProductFeeData.Add(data);
+                    summary.ProductFeeData.Add(data);
                 }
 
-                retVal.Add(tmp);
+                retVal.Add(summary);
             }
 
             if (!retVal.Any())
@@ -802,7 +802,7 @@ namespace NAV.Online.Szamla.CLI.Clients
             else
             {
                 retVal.ItemElementName = VatRateTypeItemChoices.percentageValue;
-                retVal.Item= Convert.ToDecimal(tetel["VatPercentage"]) * (decimal) 0.01;
+                retVal.Item= Convert.ToDecimal(tetel["VatPercentage"]) * 0.01m;
             }
             Logger.Trace("[{0}][X] GetVatRate()", Settings.Nev);
             return retVal;
@@ -1018,11 +1018,10 @@ namespace NAV.Online.Szamla.CLI.Clients
                 Equals(row["invoicenumber"], row["OriginalInvoiceNumber"]))
                 return null;
             Logger.Trace("[{0}][E] GetInvoiceReference(szamla = \"{1}\")", Settings.Nev, Convert.ToString(row["invoicenumber"]));
-            int mod_id = 1;
             DataRow eloszamla = GetRow($"select * from ({_invoiceDataQuery}) where '' & invoicenumber = ?", row["OriginalInvoiceNumber"]);
             var reference = new InvoiceReferenceType
             {
-                ModificationIndex = mod_id,
+                ModificationIndex = 1,
                 ModifyWithoutMaster =
                     String.IsNullOrEmpty(eloszamla["LastTransactionId"].ToString()),
                 OriginalInvoiceNumber = eloszamla["InvoiceNumber"].ToString() ?? ""
@@ -1231,18 +1230,18 @@ namespace NAV.Online.Szamla.CLI.Clients
 
         private PaymentMethodType GetPaymentMethod(string fizetesiMod)
         {
-            var fizetesiMod2 = PaymentMethodType.OTHER;
+            var paymentMethod = PaymentMethodType.OTHER;
             fizetesiMod = fizetesiMod ?? "";
             if (fizetesiMod == "CASH")
-                fizetesiMod2 = PaymentMethodType.CASH;
+                paymentMethod = PaymentMethodType.CASH;
             else if (fizetesiMod == "TRANSFER")
-                fizetesiMod2 = PaymentMethodType.TRANSFER;
+                paymentMethod = PaymentMethodType.TRANSFER;
             else if (fizetesiMod == "CARD")
-                fizetesiMod2 = PaymentMethodType.CARD;
+                paymentMethod = PaymentMethodType.CARD;
             else if (fizetesiMod == "VOUCHER")
-                fizetesiMod2 = PaymentMethodType.VOUCHER;
+                paymentMethod = PaymentMethodType.VOUCHER;
 
-            return fizetesiMod2;
+            return paymentMethod;
         }
         #endregion
 
