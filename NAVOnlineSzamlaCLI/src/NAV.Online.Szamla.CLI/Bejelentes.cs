@@ -1,7 +1,9 @@
 #region Using Directives
 
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 
 
 using Newtonsoft.Json;
@@ -11,7 +13,6 @@ using NAV.Common;
 using NAV.Online.Szamla.CLI.Clients;
 using NAV.Online.Szamla.CLI.Events;
 using NAV.Online.Szamla.Model.v3.API;
-using static Nav.Online.Szamla.v3;
 using v3 = Nav.Online.Szamla.v3;
 
 #endregion
@@ -102,7 +103,7 @@ namespace NAV.Online.Szamla.CLI
             GetPendingInvoices += _client.GetPendingInvoices;
             UpdatePendingInvoices += _client.UpdatePendingInvoices;
             GetOutboundAnnulments += _client.GetOutboundAnnulments;
-            Nav.Online.Szamla.v3.ProtocolError += _client.ProtocolError;
+            v3.ProtocolError += _client.ProtocolError;
         }
 
         private void UnsetEvents()
@@ -114,7 +115,7 @@ namespace NAV.Online.Szamla.CLI
             GetPendingInvoices -= _client.GetPendingInvoices;
             UpdatePendingInvoices -= _client.UpdatePendingInvoices;
             GetOutboundAnnulments -= _client.GetOutboundAnnulments;
-            Nav.Online.Szamla.v3.ProtocolError -= _client.ProtocolError;
+            v3.ProtocolError -= _client.ProtocolError;
         }
         #endregion
 
@@ -136,10 +137,10 @@ namespace NAV.Online.Szamla.CLI
             Logger.Info("A feldolgozás befejeződött.");
         }
 
-        public async System.Threading.Tasks.Task SendAndReceiveAsync()
+        public async Task SendAndReceiveAsync()
         {
             Logger.Trace("[E] SendAndReceiveAsync()");
-            var t = System.Threading.Tasks.Task.Run(() => { SendAndReceive(); });
+            var t = Task.Run(() => { SendAndReceive(); });
             Logger.Trace("[X] SendAndReceiveAsync()");
             await t;
         }
@@ -147,21 +148,21 @@ namespace NAV.Online.Szamla.CLI
         #endregion
         #region private functions
 
-        private System.Collections.Generic.IEnumerable<InvoiceInfo> RaiseGetPendingInvoices()
+        private IEnumerable<InvoiceInfo> RaiseGetPendingInvoices()
         {
             PendingInvoicesEventArgs e = new PendingInvoicesEventArgs(null);
             OnGetPendingInvoices(e);
             return e.InvoiceInfos;
         }
 
-        private System.Collections.Generic.IEnumerable<InvoiceOperationType> RaiseGetOutboundInvoices()
+        private IEnumerable<InvoiceOperationType> RaiseGetOutboundInvoices()
         {
             GetOutboundInvoicesEventArgs arg = new GetOutboundInvoicesEventArgs();
             OnGetOutboundInvoices(arg);
             return arg.Invoices;
         }
 
-        private System.Collections.Generic.IEnumerable<AnnulmentOperationType> RaiseGetOutboundAnnulments()
+        private IEnumerable<AnnulmentOperationType> RaiseGetOutboundAnnulments()
         {
             OutboundAnnulmentEventArgs arg = new OutboundAnnulmentEventArgs();
             OnGetOutboundAnnulments(arg);
@@ -176,21 +177,21 @@ namespace NAV.Online.Szamla.CLI
         /// </summary>
         /// <param name="invoices"></param>
         /// <returns></returns>
-        private System.Collections.Generic.List<ManageInvoiceRequest> CreateOutboundInvoiceMessages(System.Collections.Generic.IEnumerable<InvoiceOperationType> invoices)
+        private List<ManageInvoiceRequest> CreateOutboundInvoiceMessages(IEnumerable<InvoiceOperationType> invoices)
         {
             int batchSize = Settings.SzamlaPerKerelem;
             Logger.Trace("[{0}]BatchSize: {1}", Settings.Nev, batchSize);
             InvoiceOperationType[] arrInvoices = invoices as InvoiceOperationType[] ?? invoices.ToArray();
             Logger.Info("[{0}]Küldésre kijelölt elemek száma: {1}", Settings.Nev, arrInvoices.Length);
-            System.Collections.Generic.List<ManageInvoiceRequest> messages = new System.Collections.Generic.List<ManageInvoiceRequest>();
+            List<ManageInvoiceRequest> messages = new List<ManageInvoiceRequest>();
 
-            int invoiceToManageInMessage = 0;
+            int messageCount = 0;
             for (int i = 0; i < arrInvoices.Length;)
             {
-                invoiceToManageInMessage++;
+                messageCount++;
                 ManageInvoiceRequest message = new ManageInvoiceRequest();
                 messages.Add(message);
-                Logger.Info("[{0}]: {1}. üzenet összeállítása:", Settings.Nev, invoiceToManageInMessage);
+                Logger.Info("[{0}]: {1}. üzenet összeállítása:", Settings.Nev, messageCount);
                 for (int j = 0; j < batchSize && i + j < arrInvoices.Length; j++)
                 {
                     var invoice = arrInvoices[i + j];
@@ -206,28 +207,28 @@ namespace NAV.Online.Szamla.CLI
                         Logger.Error(ex, "Hiba történt az XML létrehozása közben: " + invoice.InvoiceNumber);
                     }
                 }
-                Logger.Info("[{0}]: {2}. üzenetbe foglalt számlaszám(ok): {1}", Settings.Nev, string.Join(", ", message.Invoices.Select(kv => "{" + kv.Key + ", \"" + kv.Value.InvoiceNumber + "\"}")), invoiceToManageInMessage);
+                Logger.Info("[{0}]: {2}. üzenetbe foglalt számlaszám(ok): {1}", Settings.Nev, string.Join(", ", message.Invoices.Select(kv => "{" + kv.Key + ", \"" + kv.Value.InvoiceNumber + "\"}")), messageCount);
                 i += batchSize;
             }
 
             return messages;
         }
 
-        private System.Collections.Generic.List<ManageAnnulmentRequest> CreateOutboundAnnulmentMessages(System.Collections.Generic.IEnumerable<AnnulmentOperationType> invoices)
+        private List<ManageAnnulmentRequest> CreateOutboundAnnulmentMessages(IEnumerable<AnnulmentOperationType> invoices)
         {
             int batchSize = Settings.SzamlaPerKerelem;
             Logger.Trace("[{0}]BatchSize: {1}", Settings.Nev, batchSize);
             var arrInvoices = invoices as AnnulmentOperationType[] ?? invoices.ToArray();
 
-            System.Collections.Generic.List<ManageAnnulmentRequest> messages = new System.Collections.Generic.List<ManageAnnulmentRequest>();
+            List<ManageAnnulmentRequest> messages = new List<ManageAnnulmentRequest>();
 
-            int invoiceToManageInMessage = 0;
+            int messageCount = 0;
             for (int i = 0; i < arrInvoices.Length;)
             {
-                invoiceToManageInMessage++;
+                messageCount++;
                 ManageAnnulmentRequest message = new ManageAnnulmentRequest();
                 messages.Add(message);
-                Logger.Info("[{0}]: {1}. technikai érvénytelenítés üzenet összeállítása:", Settings.Nev, invoiceToManageInMessage);
+                Logger.Info("[{0}]: {1}. technikai érvénytelenítés üzenet összeállítása:", Settings.Nev, messageCount);
 
                 for (int j = 0; j < batchSize && i + j < arrInvoices.Length; j++)
                 {
@@ -245,7 +246,7 @@ namespace NAV.Online.Szamla.CLI
                     }
                 }
 
-                Logger.Info("[{0}]: {2}. technikai érvénytelenítés üzenetbe foglalt számlaszám(ok): {1}", Settings.Nev, string.Join(", ", message.Invoices.Select(kv => "{" + kv.Key + ", \"" + kv.Value.InvoiceNumber + "\"}")), invoiceToManageInMessage);
+                Logger.Info("[{0}]: {2}. technikai érvénytelenítés üzenetbe foglalt számlaszám(ok): {1}", Settings.Nev, string.Join(", ", message.Invoices.Select(kv => "{" + kv.Key + ", \"" + kv.Value.InvoiceNumber + "\"}")), messageCount);
                 
                 i += batchSize;
             }
@@ -272,7 +273,7 @@ namespace NAV.Online.Szamla.CLI
                     return;
                 }
 
-                System.Collections.Generic.List<ManageInvoiceRequest> messages = CreateOutboundInvoiceMessages(outboundInvoices);
+                List<ManageInvoiceRequest> messages = CreateOutboundInvoiceMessages(outboundInvoices);
                 Logger.Info("[{0}]Küldésre kijelölt elemek száma: {1}", Settings.Nev, outboundInvoices.Length);
 
                 string exchangeTokenDecodedString = "";
@@ -285,12 +286,12 @@ namespace NAV.Online.Szamla.CLI
                     Logger.Error(tokenex);
                 }
 
-                string mm="";
+                string hibaUzenet = "";
                 if (string.IsNullOrEmpty(exchangeTokenDecodedString))
                 {
-                    mm = $"[{Settings.Nev}] A NAV-tól viszakapott exchangeToken (={exchangeTokenDecodedString} ) érvénytelen! A feldolgozása megszakítva!";
-                    Logger.Error("[{0}]{1}", Settings.Nev, mm);
-                    messages.ForEach(message => OnNavError(new NavErrorEventArgs(message, InvoiceStatusTypeExtended.CommunicationError, mm)));
+                    hibaUzenet = $"[{Settings.Nev}] A NAV-tól viszakapott exchangeToken (={exchangeTokenDecodedString} ) érvénytelen! A feldolgozása megszakítva!";
+                    Logger.Error("[{0}]{1}", Settings.Nev, hibaUzenet);
+                    messages.ForEach(message => OnNavError(new NavErrorEventArgs(message, InvoiceStatusTypeExtended.CommunicationError, hibaUzenet)));
                     return;
                 }
 
@@ -318,14 +319,12 @@ namespace NAV.Online.Szamla.CLI
                         if (response.Result.FuncCode == FunctionCodeType.OK)
                         {
                             Logger.Info("[{0}]: {1}. üzenet küldése sikeres. TranzakcióId: {2}", Settings.Nev, messageCount, response.TransactionId);
-                            NavStatusUpdatedEventArgs e = new NavStatusUpdatedEventArgs(message, InvoiceStatusTypeExtended.Delivered, response.TransactionId);
-                            OnNavStatusUpdated(e);
+                            OnNavStatusUpdated(new NavStatusUpdatedEventArgs(message, InvoiceStatusTypeExtended.Delivered, response.TransactionId));
                             continue;
                         }
-                        mm = $"[{Settings.Nev}]{messageCount} üzenet küldése sikertelen.\r\n{JsonConvert.SerializeObject(new {result = response.Result, transactionId = response.TransactionId})}";
-                        Logger.Error(mm);
-                        var e2 = new NavErrorEventArgs(message, InvoiceStatusTypeExtended.CommunicationError, mm);
-                        OnNavError(e2);
+                        hibaUzenet = $"[{Settings.Nev}]{messageCount} üzenet küldése sikertelen.\r\n{JsonConvert.SerializeObject(new {result = response.Result, transactionId = response.TransactionId})}";
+                        Logger.Error(hibaUzenet);
+                        OnNavError(new NavErrorEventArgs(message, InvoiceStatusTypeExtended.CommunicationError, hibaUzenet));
                     }
                 }
             }
@@ -336,7 +335,7 @@ namespace NAV.Online.Szamla.CLI
         public void ManageAnnulment()
         {
             Logger.Trace("[{0}][E] ManageAnnulment()", Settings.Nev);
-            string mm;
+            string hibaUzenet;
 
             {
 
@@ -347,7 +346,7 @@ namespace NAV.Online.Szamla.CLI
                     return;
                 }
 
-                System.Collections.Generic.List<ManageAnnulmentRequest> messages = CreateOutboundAnnulmentMessages(outboundInvoices);
+                List<ManageAnnulmentRequest> messages = CreateOutboundAnnulmentMessages(outboundInvoices);
                 Logger.Info("[{0}]Küldésre kijelölt elemek száma: {1}", Settings.Nev, outboundInvoices.Length);
 
                 string exchangeTokenDecodedString = "";
@@ -362,9 +361,9 @@ namespace NAV.Online.Szamla.CLI
 
                 if (string.IsNullOrEmpty(exchangeTokenDecodedString))
                 {
-                    mm = $"[{Settings.Nev}] A NAV-tól viszakapott exchangeToken (={exchangeTokenDecodedString} ) érvénytelen! A feldolgozása megszakítva!";
-                    Logger.Error("[{0}]{1}", Settings.Nev, mm);
-                    messages.ForEach(message => OnNavError(new NavErrorEventArgs(message, InvoiceStatusTypeExtended.CommunicationError, mm)));
+                    hibaUzenet = $"[{Settings.Nev}] A NAV-tól viszakapott exchangeToken (={exchangeTokenDecodedString} ) érvénytelen! A feldolgozása megszakítva!";
+                    Logger.Error("[{0}]{1}", Settings.Nev, hibaUzenet);
+                    messages.ForEach(message => OnNavError(new NavErrorEventArgs(message, InvoiceStatusTypeExtended.CommunicationError, hibaUzenet)));
                     return;
                 }
 
@@ -393,14 +392,12 @@ namespace NAV.Online.Szamla.CLI
                         if (response.Result.FuncCode == FunctionCodeType.OK)
                         {
                             Logger.Info("[{0}]: {1}. technikai érvénytelenítés üzenet küldése sikeres. TranzakcióId: {2}", Settings.Nev, messageCount, response.TransactionId);
-                            NavStatusUpdatedEventArgs e = new NavStatusUpdatedEventArgs(message, InvoiceStatusTypeExtended.Delivered, response.TransactionId);
-                            OnNavStatusUpdated(e);
+                            OnNavStatusUpdated(new NavStatusUpdatedEventArgs(message, InvoiceStatusTypeExtended.Delivered, response.TransactionId));
                             continue;
                         }
-                        mm = $"[{Settings.Nev}]{messageCount} technikai érvénytelenítés üzenet küldése sikertelen.\r\n{JsonConvert.SerializeObject(new {result = response.Result, transactionId = response.TransactionId})}";
-                        Logger.Error(mm);
-                        var e2 = new NavErrorEventArgs(message, InvoiceStatusTypeExtended.CommunicationError, mm);
-                        OnNavError(e2);
+                        hibaUzenet = $"[{Settings.Nev}]{messageCount} technikai érvénytelenítés üzenet küldése sikertelen.\r\n{JsonConvert.SerializeObject(new {result = response.Result, transactionId = response.TransactionId})}";
+                        Logger.Error(hibaUzenet);
+                        OnNavError(new NavErrorEventArgs(message, InvoiceStatusTypeExtended.CommunicationError, hibaUzenet));
                     }
                 }
             }
@@ -428,12 +425,12 @@ namespace NAV.Online.Szamla.CLI
                 return;
             }
 
-            var dtransactionIds = invoiceInfos.GroupBy(invoice => invoice.TransactionId).ToDictionary(i => i.Key, i => i.ToArray());
-            Logger.Info("[{0}]Státuszlekérdezés szükséges {1} db tranzakciónál ({2} db számla)", Settings.Nev, dtransactionIds.Count, invoiceInfos.Length);
+            var invoicesByTransactionId = invoiceInfos.GroupBy(invoice => invoice.TransactionId).ToDictionary(i => i.Key, i => i.ToArray());
+            Logger.Info("[{0}]Státuszlekérdezés szükséges {1} db tranzakciónál ({2} db számla)", Settings.Nev, invoicesByTransactionId.Count, invoiceInfos.Length);
 
-            foreach (var item in dtransactionIds) {
+            foreach (var item in invoicesByTransactionId) {
                 string transactionId = item.Key;
-                var arr = item.Value;
+                var transactionInvoices = item.Value;
 
                 var message = new QueryTransactionStatusRequest() { TransactionId = transactionId };
                 QueryTransactionStatusResponse response = null;
@@ -450,7 +447,7 @@ namespace NAV.Online.Szamla.CLI
                     if (response.ProcessingResults?.ProcessingResult == null || !response.ProcessingResults.ProcessingResult.Any())
                     {
 
-                        foreach (var invoiceInfo in arr)
+                        foreach (var invoiceInfo in transactionInvoices)
                         {
                             invoiceInfo.AddMessage(new TechnicalValidationResultType() { Message = "A NAV nem találta meg a tranzakció id-t." });
                             invoiceInfo.Status = InvoiceStatusTypeExtended.Aborted;
@@ -463,7 +460,7 @@ namespace NAV.Online.Szamla.CLI
                         Logger.Info("[{0}]: [{1}] tranzakció lekérdezése sikeres.", Settings.Nev, transactionId);
                         foreach (var processingResult in response.ProcessingResults.ProcessingResult)
                         {
-                            var invoiceInfo = arr.SingleOrDefault(i => i.Index == processingResult.Index);
+                            var invoiceInfo = transactionInvoices.SingleOrDefault(i => i.Index == processingResult.Index);
                             if (invoiceInfo == null)
                             {
                                 Logger.Error("[{0}]A NAV által visszaadott tranzakcióId:{1} és index:{2} hez tartozó számlát nem sikerült megtalálni!", Settings.Nev, transactionId, processingResult.Index);
@@ -486,29 +483,29 @@ namespace NAV.Online.Szamla.CLI
                             //A számla NAV-nál nyilvántartott feltöltési állapota
                             if (
                                 processingResult.InvoiceStatus ==
-                                NAV.Online.Szamla.Model.v3.API.InvoiceStatusType.ABORTED)
+                                InvoiceStatusType.ABORTED)
                             {
                                 invoiceInfo.Status = InvoiceStatusTypeExtended.Aborted;
                             }
                             else if (processingResult.InvoiceStatus ==
-                                     NAV.Online.Szamla.Model.v3.API.InvoiceStatusType.DONE)
+                                     InvoiceStatusType.DONE)
                             {
                                 invoiceInfo.Status = invoiceInfo.AnyMessages
                                     ? InvoiceStatusTypeExtended.DoneWithErrors
                                     : InvoiceStatusTypeExtended.Done;
                             }
                             else if (processingResult.InvoiceStatus ==
-                                     NAV.Online.Szamla.Model.v3.API.InvoiceStatusType.RECEIVED)
+                                     InvoiceStatusType.RECEIVED)
                             {
                                 invoiceInfo.Status = InvoiceStatusTypeExtended.Received;
                             }
                             else if (processingResult.InvoiceStatus ==
-                                     NAV.Online.Szamla.Model.v3.API.InvoiceStatusType.PROCESSING)
+                                     InvoiceStatusType.PROCESSING)
                             {
                                 invoiceInfo.Status = InvoiceStatusTypeExtended.Processing;
                             }
                             else if (processingResult.InvoiceStatus ==
-                                     NAV.Online.Szamla.Model.v3.API.InvoiceStatusType.SAVED)
+                                     InvoiceStatusType.SAVED)
                             {
                                 invoiceInfo.Status = InvoiceStatusTypeExtended.Saved;
                             }
@@ -551,10 +548,7 @@ namespace NAV.Online.Szamla.CLI
                 return "";
             }
 
-            string appSecretKey = Settings.CsereKulcs;
-            string appSecretKeyTest = Settings.TesztCsereKulcs;
-            string inTheCurrentMode = Settings.Mukodes == Mode.Eles ? appSecretKey : appSecretKeyTest;
-            return v3.GetDecodedExchangeToken(token, inTheCurrentMode);
+            return v3.GetDecodedExchangeToken(token, Settings.Mukodes == Mode.Eles ? Settings.CsereKulcs : Settings.TesztCsereKulcs);
         }         
         #endregion
     }
