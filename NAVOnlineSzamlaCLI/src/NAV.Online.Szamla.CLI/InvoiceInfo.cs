@@ -8,10 +8,10 @@ namespace NAV.Online.Szamla.CLI
     public sealed class InvoiceInfo
     {
         private readonly ICollection<TechnicalValidationResultType>
-            _tvs = new List<TechnicalValidationResultType>();
+            _technicalValidationMessages = new List<TechnicalValidationResultType>();
 
         private readonly ICollection<BusinessValidationResultType>
-            _bvs = new List<BusinessValidationResultType>();
+            _businessValidationMessages = new List<BusinessValidationResultType>();
 
         private readonly Dictionary<string, (string hibakod, string megoldas)>
             _technicalErrors = new Dictionary<string, (string, string)>
@@ -630,13 +630,13 @@ namespace NAV.Online.Szamla.CLI
 
         public InvoiceStatusTypeExtended Status { get; internal set; }
 
-        public bool AnyMessages => _tvs.Any() || _bvs.Any();
+        public bool AnyMessages => _technicalValidationMessages.Any() || _businessValidationMessages.Any();
 
         public IEnumerable<string> Messages
         {
             get
             {
-                foreach (var tv in _tvs)
+                foreach (var tv in _technicalValidationMessages)
                 {
                     var hibaKod = "";
                     var megoldasJavaslat = "";
@@ -648,16 +648,16 @@ namespace NAV.Online.Szamla.CLI
                         Message = tv.Message, HibaKod = hibaKod, MegoldasJavaslat = megoldasJavaslat
                     });
                 }
-                foreach (var tv in _bvs)
+                foreach (var bv in _businessValidationMessages)
                 {
                     var hibaKod = "";
                     var megoldasJavaslat = "";
-                    if (tv.ValidationResultCode == BusinessResultCodeType.ERROR &&
-                        _businessErrors.ContainsKey(tv.ValidationErrorCode))
-                        (hibaKod, megoldasJavaslat) = _businessErrors[tv.ValidationErrorCode];
+                    if (bv.ValidationResultCode == BusinessResultCodeType.ERROR &&
+                        _businessErrors.ContainsKey(bv.ValidationErrorCode))
+                        (hibaKod, megoldasJavaslat) = _businessErrors[bv.ValidationErrorCode];
                     yield return Newtonsoft.Json.JsonConvert.SerializeObject(new
                     {
-                        Message = tv.Message, HibaKod = hibaKod, MegoldasJavaslat = megoldasJavaslat
+                        Message = bv.Message, HibaKod = hibaKod, MegoldasJavaslat = megoldasJavaslat
                     });
                 }
             }
@@ -665,12 +665,12 @@ namespace NAV.Online.Szamla.CLI
 
         internal void AddMessage(TechnicalValidationResultType message)
         {
-            _tvs.Add(message);
+            _technicalValidationMessages.Add(message);
         }
 
         internal void AddMessage(BusinessValidationResultType message)
         {
-            _bvs.Add(message);
+            _businessValidationMessages.Add(message);
         }
 
         public string GetNavStatusText()

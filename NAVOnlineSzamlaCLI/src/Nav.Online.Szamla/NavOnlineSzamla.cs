@@ -124,21 +124,21 @@ namespace Nav.Online.Szamla
 
         public static string GetDecodedExchangeToken(this TokenExchangeResponse response, string csereKulcs)
         {
-            using (Aes rijAlg = Aes.Create())
+            using (Aes aes = Aes.Create())
             {
-                rijAlg.Key = Encoding.UTF8.GetBytes(csereKulcs);
-                rijAlg.BlockSize = 128;
-                rijAlg.Padding = PaddingMode.PKCS7;
-                rijAlg.Mode = CipherMode.ECB;
+                aes.Key = Encoding.UTF8.GetBytes(csereKulcs);
+                aes.BlockSize = 128;
+                aes.Padding = PaddingMode.PKCS7;
+                aes.Mode = CipherMode.ECB;
 
                 using (MemoryStream msDecrypt = new MemoryStream())
                 {
-                    using (CryptoStream csDecrypt = new CryptoStream(msDecrypt, rijAlg.CreateDecryptor(), CryptoStreamMode.Write))
+                    using (CryptoStream csDecrypt = new CryptoStream(msDecrypt, aes.CreateDecryptor(), CryptoStreamMode.Write))
                     {
                         csDecrypt.Write(response.EncodedExchangeToken, 0, response.EncodedExchangeToken.Length);
                         csDecrypt.Close();
 
-                        return System.Text.Encoding.UTF8.GetString(msDecrypt.ToArray());
+                        return Encoding.UTF8.GetString(msDecrypt.ToArray());
                     }
                 }
             }

@@ -3,10 +3,6 @@ using System.Xml.Serialization;
 
 namespace NAV.Online.Szamla
 {
-	using Byte = System.Byte;
-	using SByte = System.SByte;
-	using DateTime = System.DateTime;
-
 	[Serializable]
 	[System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.3761.0")]
 	[System.Xml.Serialization.XmlTypeAttribute(Namespace = "http://schemas.nav.gov.hu/OSA/2.0/api")]

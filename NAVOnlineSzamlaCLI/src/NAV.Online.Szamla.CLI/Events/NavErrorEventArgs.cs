@@ -53,7 +53,7 @@ namespace NAV.Online.Szamla.CLI.Events
             {
                 if (_request is ManageInvoiceRequest)
                 {
-                    return ((ManageInvoiceRequestType)(ManageInvoiceRequest)(object)_request)
+                    return ((ManageInvoiceRequest)_request)
                         .InvoiceOperations
                             .InvoiceOperation
                                 .Select(i => i.InvoiceNumber)
@@ -62,7 +62,7 @@ namespace NAV.Online.Szamla.CLI.Events
 
                 if (_request is ManageAnnulmentRequest)
                 {
-                    return ((ManageAnnulmentRequestType)(ManageAnnulmentRequest)(object)_request)
+                    return ((ManageAnnulmentRequest)_request)
                         .AnnulmentOperations
                             .Select(i => i.InvoiceNumber)
                                 .ToArray();
