@@ -120,12 +120,12 @@ namespace NAV.Online.Szamla.Model.v3.API
     /// </summary>
     public class NavErrorException : Exception
     {
-        public NavErrorException(string message, string code, Exception innerException) : base(message, innerException)
+        public NavErrorException(string message, string megoldasJavaslat, Exception innerException) : base(message, innerException)
         {
-            Code = code;
+            MegoldasJavaslat = megoldasJavaslat;
         }
 
-        public string Code { get; }
+        public string MegoldasJavaslat { get; }
 
         public FunctionCodeType FuncCode { get; set; }
 

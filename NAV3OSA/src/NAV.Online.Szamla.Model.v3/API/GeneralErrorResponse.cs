@@ -23,12 +23,12 @@ namespace NAV.Online.Szamla.Model.v3.API
         {
             var response = ex.Response as HttpWebResponse;
             var message = Result.Message ?? ex.Message;
-            var code = "";
+            var megoldasJavaslat = "";
             if (response != null && _httpErrors.ContainsKey((response.StatusCode, Result.ErrorCode)))
             {
-                (message, code) = _httpErrors[(response.StatusCode, Result.ErrorCode)];
+                (message, megoldasJavaslat) = _httpErrors[(response.StatusCode, Result.ErrorCode)];
             }
-            throw new NavErrorException(message, code, ex) 
+            throw new NavErrorException(message, megoldasJavaslat, ex) 
             {
                 FuncCode = Result.FuncCode,
                 ErrorCode =  Result.ErrorCode,
@@ -42,16 +42,16 @@ namespace NAV.Online.Szamla.Model.v3.API
             if (response == null) 
                 throw new ArgumentException(nameof(ex));
             var message = Result.Message ?? ex.Message;
-            var operationId = "";
+            var megoldasJavaslat = "";
             var error = (http: response.StatusCode, errorCode: Result.ErrorCode);
             if (_httpErrors.ContainsKey(error))
             {
-                (message, operationId) = _httpErrors[(response.StatusCode, Result.ErrorCode)];
+                (message, megoldasJavaslat) = _httpErrors[error];
             }
             return JsonConvert.SerializeObject(new
             {
                 message,
-                operationId,
+                operationId = megoldasJavaslat,
                 operation = Result.FuncCode.ToString(),
                 Result.ErrorCode,
                 Notifications = Result.Notifications,
