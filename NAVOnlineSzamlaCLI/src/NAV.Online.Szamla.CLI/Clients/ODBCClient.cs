@@ -584,9 +584,9 @@ namespace NAV.Online.Szamla.CLI.Clients
                             cmd => elozmenyTetelek = Convert.ToInt32(cmd.ExecuteScalar()));
                         korabbiak = elozmenyTetelek + 1;
                     }
-                    string query2 = $"select * from ({_lineQuery}) where invoicenumber = ?";
+                    string linesQuery = $"select * from ({_lineQuery}) where invoicenumber = ?";
 
-                    ForData(db, query2, new object[] {rowSzamla["InvoiceNumber"]},
+                    ForData(db, linesQuery, new object[] {rowSzamla["InvoiceNumber"]},
                     row => { lines.Add(GetInvoiceLine(rowSzamla, row, korabbiak++)); });
                 });
             
