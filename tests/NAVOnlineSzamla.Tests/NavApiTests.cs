@@ -1,8 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using NAV.Common;
 using NAV.Online.Szamla;
+using NAV.Online.Szamla.CLI;
+using NAV.Online.Szamla.CLI.Clients;
 using NAV.Online.Szamla.CLI.Events;
 using NAV.Online.Szamla.Model.v3.API;
 using NAV.Online.Szamla.Model.v3.Base;
@@ -96,6 +99,49 @@ namespace NAVOnlineSzamla.Tests
 
             Assert.Equal(InvoiceStatusTypeExtended.CommunicationError, raised.Status);
             Assert.Contains("A kérésben hibás a login + passwordHash pár", raised.ErrorMessage);
+        }
+
+        [Fact]
+        public void InvoiceTheClientCannotIndexIsReportedAndLeftOutAndAFailedRunLeavesNoHandlers()
+        {
+            var client = new FailingClient("SZ-2026-1");
+            client.Outbound.AddRange(new[] { Invoice("SZ-2026-1"), Invoice("SZ-2026-2"), Invoice("SZ-2026-3") });
+
+            Assert.Throws<InvalidOperationException>(() => new Bejelentes(client).SendAndReceive());
+
+            Assert.Equal(new[] { "SZ-2026-1" }, client.Errors);
+            Assert.Equal(new[] { "SZ-2026-2", "SZ-2026-3" }, client.Delivered); // each in a message of its own, as index 1
+            v3.Settings.TesztJelszo = new string('0', 128);
+            Assert.Throws<NavErrorException>(() => v3.TokenExchange());
+            Assert.Equal(0, client.ProtocolErrors); // the failed run unsubscribed its client
+        }
+
+        /// <summary>
+        /// Egy számla indexét nem tudja tárolni, a folyamatban lévő számlák lekérdezésénél hibát dob
+        /// </summary>
+        private sealed class FailingClient : IClient
+        {
+            private readonly string _unindexable;
+
+            public FailingClient(string unindexable) => _unindexable = unindexable;
+
+            public List<InvoiceOperationType> Outbound { get; } = new List<InvoiceOperationType>();
+            public List<string> Errors { get; } = new List<string>();
+            public List<string> Delivered { get; } = new List<string>();
+            public int ProtocolErrors { get; private set; }
+
+            public void NavError(NavErrorEventArgs e) => Errors.AddRange(e.InvoiceNumbers);
+            public void NavStatusUpdated(NavStatusUpdatedEventArgs e) => Delivered.AddRange(e.InvoiceNumbers);
+            public void InvoiceIndexed(InvoiceIndexedEventArgs e)
+            {
+                if (e.InvoiceNumber == _unindexable)
+                    throw new InvalidOperationException("Az index nem tárolható");
+            }
+            public void GetOutboundInvoices(GetOutboundInvoicesEventArgs e) => Outbound.ForEach(e.AddInvoice);
+            public void GetOutboundAnnulments(OutboundAnnulmentEventArgs e) { }
+            public void GetPendingInvoices(PendingInvoicesEventArgs e) => throw new InvalidOperationException("Az adatbázis nem érhető el");
+            public void UpdatePendingInvoices(PendingInvoicesEventArgs e) { }
+            public void ProtocolError(ProtocolErrorEventArgs e) => ProtocolErrors++;
         }
     }
 }

@@ -44,6 +44,7 @@ namespace NAVOnlineSzamla.Tests
             settings.SoftwareId = "SHORT";
             settings.SzamlaPerKerelem = 0;
             settings.Nev = "";
+            settings.AlairoKulcs = "";
             var messages = settings.Ellenorzes();
 
             Assert.Contains("A technikai felhasználó jelszava valószínűleg nem Sha512 kódolt!", messages);
@@ -51,7 +52,8 @@ namespace NAVOnlineSzamla.Tests
             Assert.Contains("A SoftwareId valószínűleg érvénytelen (hossz <> 18)!", messages);
             Assert.Contains("Az egy üzenetben beküldhető maximális elemek száma nincs beállítva!", messages);
             Assert.Contains("Az üzemeltető neve nincs beállítva!", messages);
-            Assert.Equal(5, messages.Length);
+            Assert.Contains("Az aláírókulcs nincs beállítva!", messages);
+            Assert.Equal(6, messages.Length); // each fault once
         }
 
         [Fact]

@@ -130,10 +130,16 @@ namespace NAV.Online.Szamla.CLI
             Logger.Info("NAV online számla adatok küldése/fogadása elindult.");
             Logger.Debug("Várakozás a feladatok befejezésére...");
             SetEvents();
-            ManageInvoices();
-            ManageAnnulment();
-            QueryTransactionStatus();
-            UnsetEvents();
+            try
+            {
+                ManageInvoices();
+                ManageAnnulment();
+                QueryTransactionStatus();
+            }
+            finally
+            {
+                UnsetEvents();
+            }
             Logger.Info("A feldolgozás befejeződött.");
         }
 
@@ -197,7 +203,7 @@ namespace NAV.Online.Szamla.CLI
                     var invoice = arrInvoices[i + j];
                     try
                     {
-                        invoice.Index = j + 1;
+                        invoice.Index = message.InvoiceOperations.InvoiceOperation.Count + 1;
                         message.InvoiceOperations.InvoiceOperation.Add(invoice);
                         message.AddInvoice(invoice.Index, invoice);
                         OnInvoiceIndexed(new InvoiceIndexedEventArgs(invoice.InvoiceNumber, invoice.Index));
@@ -205,6 +211,10 @@ namespace NAV.Online.Szamla.CLI
                     catch (Exception ex)
                     {
                         Logger.Error(ex, "Hiba történt az XML létrehozása közben: " + invoice.InvoiceNumber);
+                        // a számla kimarad az üzenetből, a hibát a hívó is megkapja
+                        message.InvoiceOperations.InvoiceOperation.Remove(invoice);
+                        message.Invoices.Remove(invoice.Index);
+                        OnNavError(new NavErrorEventArgs(new ManageInvoiceRequest { InvoiceOperations = { InvoiceOperation = { invoice } } }, InvoiceStatusTypeExtended.CommunicationError, "Hiba történt az XML létrehozása közben: " + ex.Message));
                     }
                 }
                 Logger.Info("[{0}]: {2}. üzenetbe foglalt számlaszám(ok): {1}", Settings.Nev, string.Join(", ", message.Invoices.Select(kv => "{" + kv.Key + ", \"" + kv.Value.InvoiceNumber + "\"}")), messageCount);
@@ -235,7 +245,7 @@ namespace NAV.Online.Szamla.CLI
                     var invoice = arrInvoices[i + j];
                     try
                     {
-                        invoice.Index = j + 1;
+                        invoice.Index = message.AnnulmentOperations.Count + 1;
                         message.AnnulmentOperations.Add(invoice);
                         message.AddInvoice(invoice.Index, invoice);
                         OnInvoiceIndexed(new InvoiceIndexedEventArgs(invoice.InvoiceNumber, invoice.Index));
@@ -243,6 +253,10 @@ namespace NAV.Online.Szamla.CLI
                     catch (Exception ex)
                     {
                         Logger.Error(ex, "Hiba történt az XML létrehozása közben: " + invoice.InvoiceNumber);
+                        // a technikai érvénytelenítés kimarad az üzenetből, a hibát a hívó is megkapja
+                        message.AnnulmentOperations.Remove(invoice);
+                        message.Invoices.Remove(invoice.Index);
+                        OnNavError(new NavErrorEventArgs(new ManageAnnulmentRequest { AnnulmentOperations = { invoice } }, InvoiceStatusTypeExtended.CommunicationError, "Hiba történt az XML létrehozása közben: " + ex.Message));
                     }
                 }
 

@@ -139,10 +139,6 @@ namespace NAV.Online.Szamla.CLI
                 result.Add("A SoftwareId valószínűleg érvénytelen (hossz <> 18)!");
             }
 
-            if (string.IsNullOrEmpty(AlairoKulcs)) {
-                result.Add("Az aláírókulcs nincs beállítva!");
-            }
-
             if (string.IsNullOrEmpty(SoftwareAdoszam)) {
                 result.Add("A fejlesztő adószáma nincs beállítva!");
             }
