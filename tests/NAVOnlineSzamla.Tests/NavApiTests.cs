@@ -10,6 +10,7 @@ using NAV.Online.Szamla.CLI.Events;
 using NAV.Online.Szamla.Model.v3.API;
 using NAV.Online.Szamla.Model.v3.Base;
 using NAV.Online.Szamla.Model.v3.Data;
+using Newtonsoft.Json.Linq;
 using Xunit;
 using v3 = Nav.Online.Szamla.v3;
 
@@ -99,6 +100,7 @@ namespace NAVOnlineSzamla.Tests
 
             Assert.Equal(InvoiceStatusTypeExtended.CommunicationError, raised.Status);
             Assert.Contains("A kérésben hibás a login + passwordHash pár", raised.ErrorMessage);
+            Assert.StartsWith("Számos esetben jelentkezhet", (string)JObject.Parse(raised.ErrorMessage)["megoldasJavaslat"]);
         }
 
         [Fact]

@@ -1,8 +1,11 @@
 namespace NAV.Tools
 {
     using System;
+    using System.Collections.Generic;
+    using System.ComponentModel.DataAnnotations;
     using System.Globalization;
     using System.IO;
+    using System.Linq;
     using System.Security.Cryptography;
     using System.Text;
     using System.Xml;
@@ -24,6 +27,21 @@ namespace NAV.Tools
         public static string TimestampString(DateTime value)
         {
             return value.ToString("yyyy-MM-dd'T'HH:mm:ss.fff'Z'", CultureInfo.InvariantCulture);
+        }
+    }
+
+    /// <summary>
+    /// A lista minden (nem üres) elemére alkalmazott <see cref="RegularExpressionAttribute"/>
+    /// </summary>
+    public class ItemRegularExpressionAttribute : RegularExpressionAttribute
+    {
+        public ItemRegularExpressionAttribute(string pattern) : base(pattern)
+        {
+        }
+
+        public override bool IsValid(object value)
+        {
+            return value is not IEnumerable<string> items || items.All(item => !string.IsNullOrEmpty(item) && base.IsValid(item));
         }
     }
 

@@ -51,7 +51,7 @@ namespace NAV.Online.Szamla.Model.v3.API
             return JsonConvert.SerializeObject(new
             {
                 message,
-                operationId = megoldasJavaslat,
+                megoldasJavaslat,
                 operation = Result.FuncCode.ToString(),
                 Result.ErrorCode,
                 Notifications = Result.Notifications,

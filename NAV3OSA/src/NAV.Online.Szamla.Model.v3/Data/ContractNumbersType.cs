@@ -18,7 +18,7 @@ namespace NAV.Online.Szamla.Model.v3.Data
         private static System.Xml.Serialization.XmlSerializer _serializer;
 
         [System.Xml.Serialization.XmlElementAttribute("contractNumber", Order=0, ElementName="contractNumber")]
-        [System.ComponentModel.DataAnnotations.RegularExpression(".*[^\\s].*")]
+        [NAV.Tools.ItemRegularExpression(".*[^\\s].*")]
         public System.Collections.Generic.List<string> ContractNumber { get; set; }
 
         private static System.Xml.Serialization.XmlSerializer Serializer

@@ -17,7 +17,7 @@ namespace NAV.Online.Szamla.Model.v3.Data
         private static System.Xml.Serialization.XmlSerializer _serializer;
         
         [System.Xml.Serialization.XmlElementAttribute("costCenter", Order=0, ElementName="costCenter")]
-        [System.ComponentModel.DataAnnotations.RegularExpression(".*[^\\s].*")]
+        [NAV.Tools.ItemRegularExpression(".*[^\\s].*")]
         public System.Collections.Generic.List<string> CostCenter { get; set; }
 
         private static System.Xml.Serialization.XmlSerializer Serializer

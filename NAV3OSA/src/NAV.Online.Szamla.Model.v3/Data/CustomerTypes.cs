@@ -14,7 +14,7 @@ namespace NAV.Online.Szamla.Model.v3.Data {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlElementAttribute("customerCompanyCode", Order=0)]
-        [System.ComponentModel.DataAnnotations.RegularExpressionAttribute(".*[^\\s].*")]
+        [NAV.Tools.ItemRegularExpressionAttribute(".*[^\\s].*")]
         public System.Collections.Generic.List<string> CustomerCompanyCode { get; set; }
         
         /// <remarks/>
